@@ -54,7 +54,7 @@ public class AudioSetting_Canvas : MonoBehaviour
 
         // When no mixer names are saved yet, the Inspector list is used and then saved below.
         // Entry i is the exposed mixer parameter driven by panel i.
-        if (SaveGame.Load<List<float>>(MN) == null)
+        if (SaveGame.Load<List<string>>(MN) == null)
         {
             mixernames = new List<string>();
 

@@ -171,7 +171,7 @@ public class Exe_Awake : MonoBehaviour
 
     void cmdprocess_Exited(object sender, System.EventArgs e)
     {
-        cmdprocess.Dispose();
+        cmdprocess?.Dispose();
         cmdprocess = null;
     }
 
@@ -203,7 +203,8 @@ public class Exe_Awake : MonoBehaviour
         // Asks the helper to exit, then waits up to 3 seconds before releasing the process handle.
         cmdprocess.StandardInput.WriteLine("exit");
         cmdprocess.WaitForExit(3000);
-        cmdprocess.Dispose();
+        // The exit handler may already have released the process.
+        cmdprocess?.Dispose();
         cmdprocess = null;
     }
 }

@@ -10,7 +10,7 @@ public class Pause : MonoBehaviour, IPointerClickHandler
     // 停止のアイコンにつかうスプライト
     [SerializeField] Sprite PauseImage;
     /// <summary>
-    /// Starts false, so the first click shows PlayImage and builds the heat map.
+    /// Starts false, so the first click shows PauseImage and builds the heat map.
     /// </summary>
     bool heatMapDisPlay;
     // 視線図が再生・停止されているか
@@ -23,13 +23,13 @@ public class Pause : MonoBehaviour, IPointerClickHandler
             // 今が再生状態なら停止アイコンに、停止状態なら再生アイコンにする
             if (heatMapDisPlay)
             {
-                GetComponent<Image>().sprite = PlayImage;
+                GetComponent<Image>().sprite = PauseImage;
                 // Turning the display on rebuilds the heat map through GazeView.
                 GV.HeatMapCrateing();
             }
             else
             {
-                GetComponent<Image>().sprite = PauseImage;
+                GetComponent<Image>().sprite = PlayImage;
                 HeatMap.SetActive(false);
                 Line.SetActive(false);
                 GV.countstop = 0;

@@ -29,7 +29,7 @@ public class TargetController : MonoBehaviour
 
 
     /// <summary>
-    /// SensorStrengh and Strenge are only read from outside; nothing shown assigns them.
+    /// Strenge is set every frame from SensorCategory while the target is on screen, else 0.
     /// </summary>
     public int SensorStrengh { get; private set; }
     public int Strenge { get; private set; }
@@ -47,7 +47,8 @@ public class TargetController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        Strenge = InScreen ? SensorCategory(transform.position) : 0;
+
         // InCoroutine keeps a second DwellMotion from starting while one is already running.
         if (DwellTarget == true && !InCoroutine)
         {
