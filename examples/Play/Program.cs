@@ -103,7 +103,10 @@ public static class Program
                     case Slider s: Console.WriteLine($"slider {g.name}: {s.value:F2} of {s.minValue}..{s.maxValue}"); break;
                     case TMP_Dropdown d: Console.WriteLine($"dropdown {g.name}: [{string.Join(", ", d.options.Select(o => o.text))}] value {d.value}"); break;
                     case Camera _: Console.WriteLine($"camera: heading {g.transform.parent?.localEulerAngles.y ?? 0:F1}, pitch {g.transform.localEulerAngles.x:F1}"); break;
-                    case TargetController _: Console.WriteLine($"target {g.name}: at {g.transform.position}{scale}, on screen at {Camera.main.WorldToScreenPoint(g.transform.position)}"); break;
+                    case TargetController _:
+                        var p = Camera.main.WorldToScreenPoint(g.transform.position);
+                        Console.WriteLine($"target {g.name}: at {g.transform.position}{scale}, " + (p.z > 0 ? $"on screen at {p.x:F0} {p.y:F0}" : "behind the view"));
+                        break;
                     case AudioSource a when a.isPlaying: Console.WriteLine($"audio {g.name}: {string.Join(", ", a.Playing.Select(p => p.name))}"); break;
                     case Light l: Console.WriteLine($"light {g.name}: spot angle {l.spotAngle:F1}"); break;
                     case LineRenderer l: Console.WriteLine($"line {g.name}: {string.Join(" ", Enumerable.Range(0, l.positionCount).Select(l.GetPosition))}"); break;
@@ -114,7 +117,7 @@ public static class Program
                         Console.WriteLine($"heat map {g.name}: {string.Join(", ", cells)}");
                         break;
                     case Outline o: Console.WriteLine($"outline {g.name}: {o.OutlineWidth}"); break;
-                    case ParticleSystem p when p.isPlaying: Console.WriteLine($"particles {g.name} at {g.transform.position}"); break;
+                    case ParticleSystem particles when particles.isPlaying: Console.WriteLine($"particles {g.name} at {g.transform.position}"); break;
                 }
             }
     }

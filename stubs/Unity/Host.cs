@@ -12,7 +12,9 @@ namespace UnityEngine
     public static class Host
     {
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        public static readonly List<string> Log = new List<string>();
+        static readonly List<string> log = new List<string>();
+        // What Debug.Log printed since the start; the helper's lines come in on other threads.
+        public static string[] Log { get { lock (log) return log.ToArray(); } }
         public static bool Echo = true;
         public static string SceneName { get; private set; }
         public static bool HasQuit { get; internal set; }
@@ -33,7 +35,7 @@ namespace UnityEngine
 
         public static void Print(string line)
         {
-            lock (Log) Log.Add(line);
+            lock (log) log.Add(line);
             if (Echo) Console.WriteLine(line);
         }
 
@@ -43,7 +45,7 @@ namespace UnityEngine
         {
             foreach (var g in objects.ToList()) Remove(g);
             destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); nextKeys.Clear();
-            lock (Log) Log.Clear();
+            lock (log) log.Clear();
             HasQuit = false; mouseOver = null; visible.Clear(); fixedTime = 0; Time.time = 0;
             Cursor.visible = true;
             // The pointer starts at the centre of the screen.

@@ -92,6 +92,9 @@ public class JobTests
             Assert.False(Get<AudioSource>("DefaultBGM").isPlaying);
             Choose("GoVisibleMode_360");
             Assert.True(Playing("BGMAudio", "b,tone"));
+            Run("key Escape", "wait 0.1");
+            Assert.Equal(1, Get<TMP_Dropdown>("BGMDropdown").value);
+            Assert.Equal(2, Get<TMP_Dropdown>("BGMDropdown").options.Count);
         }
         finally { File.Delete(Path.Combine(Bgm, "b,tone.wav")); }
     }
@@ -243,6 +246,7 @@ public class JobTests
         Assert.All(Object.FindObjectsOfType<Burst>(), b => Assert.True(b.GetComponent<AudioSource>().isPlaying));
         Run("wait 1");
         Assert.Equal(Vector3.one - Vector3.forward, GameObject.Find("ClearText").transform.localScale);
+        Assert.Equal(4, Object.FindObjectsOfType<Burst>().Length);
         Assert.Equal(time, Get<Text>("ElapsedTime").text);
         Assert.Null(GameObject.Find("ClearCanvas"));
         Until(() => GameObject.Find("ClearCanvas") != null);
@@ -326,6 +330,10 @@ public class JobTests
         blink.intervalMode = 0;
         Run("wait 0.1");
         Assert.False(blink.GetComponent<Renderer>().enabled);
+        // Targets in view when the scene is left are counted out.
+        LookAt(Targets[0]);
+        Run("key Escape");
+        Assert.Equal(0, SensorController.CameraNum);
     }
 
     [Fact]
