@@ -206,7 +206,8 @@ public class JobTests
     {
         Start();
         Choose("GoVisibleMode_360");
-        var target = Targets[0];
+        // The farthest target: looking away for a second turns the view well off it.
+        var target = Targets.OrderBy(t => t.transform.position.magnitude).Last();
         var scale = target.transform.localScale;
         LookAt(target);
         Run("wait 0.1");
@@ -248,6 +249,7 @@ public class JobTests
         Assert.Equal(Vector3.one - Vector3.forward, GameObject.Find("ClearText").transform.localScale);
         Assert.Equal(4, Object.FindObjectsOfType<Burst>().Length);
         Assert.Equal(time, Get<Text>("ElapsedTime").text);
+        Run("wait 1.5");
         Assert.Null(GameObject.Find("ClearCanvas"));
         Until(() => GameObject.Find("ClearCanvas") != null);
         var heatMap = (Texture2D)Get<RawImage>("HeatMap").texture;
@@ -310,7 +312,7 @@ public class JobTests
         Assert.Equal(Mathf.Sin(Mathf.PI * Get<SensorController>("SensorController").SensorStrenge * Time.time / 2) / 2 + 0.5f, Get<Renderer>("Panel").material.color.r, 4);
         Run("mouse 640 360");
         while (SensorController.CameraNum > 0) Run("mouse 100 360");
-        Run("mouse 640 360");
+        Run("mouse 640 360", "wait 0.1");
         Assert.Equal("", Get<Text>("SensorText").text);
         Assert.Equal("", Get<Text>("SensorStrengeText").text);
         Assert.Equal(0, Get<Renderer>("Panel").material.color.r);
