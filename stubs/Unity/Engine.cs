@@ -207,7 +207,7 @@ namespace UnityEngine
         static readonly string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
         // The data folder sits beside the running program; the helper and YOUR_RESOURCES sit in its parent.
         public static string dataPath { get; } = Directory.CreateDirectory(Path.Combine(folder, "Game_Data")).FullName;
-        public static string persistentDataPath { get; set; } = Path.Combine(folder, "SaveData");
+        public static string persistentDataPath { get; } = Path.Combine(folder, "SaveData");
         public static void Quit()
         {
             if (Host.HasQuit) return;
