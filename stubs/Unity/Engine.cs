@@ -212,7 +212,8 @@ namespace UnityEngine
         {
             if (Host.HasQuit) return;
             Host.HasQuit = true;
-            foreach (var b in Host.objects.ToList().SelectMany(g => g.components).OfType<MonoBehaviour>()) Host.Send(b, "OnApplicationQuit");
+            // What waits to be destroyed this frame is gone before the quit message goes out.
+            foreach (var b in Host.objects.ToList().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => !Host.Leaving(b))) Host.Send(b, "OnApplicationQuit");
         }
     }
 

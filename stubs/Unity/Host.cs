@@ -103,6 +103,13 @@ namespace UnityEngine
             if (nextScene != null) Load(nextScene);
         }
 
+        // Whether the component, its object or one of the object's parents waits to be destroyed.
+        internal static bool Leaving(Component c)
+        {
+            for (var t = c.transform; t != null; t = t.parent) if (destroyQueue.Contains(t.gameObject)) return true;
+            return destroyQueue.Contains(c);
+        }
+
         static IEnumerable<MonoBehaviour> Live()
             => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled);
 

@@ -39,9 +39,14 @@ public class JobTests
         Run("press ExitButton Exit");
         Assert.True(Host.HasQuit);
         Assert.Throws<System.ArgumentException>(() => System.Diagnostics.Process.GetProcessById(helper));
+        // Escape on the title in the frame it comes back, while its second Exe_Awake waits to go.
         Start();
-        Run("key Escape");
+        helper = ((System.Diagnostics.Process)Field(Get<Exe_Awake>("Exe_Awake"), "cmdprocess")).Id;
+        Choose("GoVisibleMode_360");
+        Run("key Escape", "key Escape");
         Assert.True(Host.HasQuit);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
+        Assert.Throws<System.ArgumentException>(() => System.Diagnostics.Process.GetProcessById(helper));
     }
 
     [Fact]
