@@ -116,6 +116,10 @@ public static class Program
                                     where map.GetPixel(x, y).a > 0 select $"({x},{y}) {map.GetPixel(x, y).a:F2}";
                         Console.WriteLine($"heat map {g.name}: {string.Join(", ", cells)}");
                         break;
+                    case Planet _: case meteor _: case DragAndDrop _:
+                        var turn = g.transform.rotation.eulerAngles;
+                        Console.WriteLine($"{g.name}: at {g.transform.position}, rotation ({turn.x:F1}, {turn.y:F1}, {turn.z:F1})");
+                        break;
                     case Outline o: Console.WriteLine($"outline {g.name}: {o.OutlineWidth}"); break;
                     case ParticleSystem particles when particles.isPlaying: Console.WriteLine($"particles {g.name} at {g.transform.position}"); break;
                 }
