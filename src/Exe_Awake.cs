@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -171,8 +172,9 @@ public class Exe_Awake : MonoBehaviour
 
     void cmdprocess_Exited(object sender, System.EventArgs e)
     {
-        cmdprocess?.Dispose();
-        cmdprocess = null;
+        // Runs on another thread: whichever of this and the quit takes the process out of the
+        // field first releases it.
+        Interlocked.Exchange(ref cmdprocess, null)?.Dispose();
     }
 
     public void ClickedGazeBtn()
@@ -201,10 +203,10 @@ public class Exe_Awake : MonoBehaviour
     void OnApplicationQuit()
     {
         // Asks the helper to exit, then waits up to 3 seconds before releasing the process handle.
-        cmdprocess.StandardInput.WriteLine("exit");
-        cmdprocess.WaitForExit(3000);
-        // The exit handler may already have released the process.
-        cmdprocess?.Dispose();
-        cmdprocess = null;
+        // The exit handler has already released it if the helper ended before.
+        var process = Interlocked.Exchange(ref cmdprocess, null);
+        process?.StandardInput.WriteLine("exit");
+        process?.WaitForExit(3000);
+        process?.Dispose();
     }
 }

@@ -131,7 +131,8 @@ public class Selected_BGM : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles a preview of the selected clip. Starting the preview stops the title music.
+    /// Toggles a preview of the selected clip. Starting the preview stops the title music and
+    /// stopping it resumes the title music if it is present.
     /// </summary>
     public void TestBGM_PlayandStop()
     {
@@ -150,8 +151,9 @@ public class Selected_BGM : MonoBehaviour
         {
             if(titlebgm_audiosource != null)
             {
-                audio_image.sprite = audio_sprite[1];
+                titlebgm_audiosource.Play();
             }
+            audio_image.sprite = audio_sprite[1];
             defaltbgm_audiosource.Stop();
             testplaybgm_flag = false;
         }

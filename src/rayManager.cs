@@ -37,8 +37,12 @@ public class rayManager :MonoBehaviour {
         if(isCollider)
         {
             var hitTarget = hitInfo.collider.GetComponent<TargetController>();
-            // Only the hit target is set true; others are cleared only when nothing is hit, so
-            // moving straight from one target to another leaves the first flagged.
+            // Only the hit target stays flagged, so moving straight from one target to another
+            // clears the first.
+            foreach(TargetController target in FindObjectsOfType<TargetController>())
+            {
+                target.DwellTarget = false;
+            }
             hitTarget.DwellTarget = true;
             
         }

@@ -47,6 +47,14 @@ public class JobTests
         Assert.True(Host.HasQuit);
         Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
         Assert.Throws<System.ArgumentException>(() => System.Diagnostics.Process.GetProcessById(helper));
+        // The helper has ended before the quit.
+        Start();
+        exe = Get<Exe_Awake>("Exe_Awake");
+        ((System.Diagnostics.Process)Field(exe, "cmdprocess")).Kill();
+        Until(() => Field(exe, "cmdprocess") == null);
+        Run("key Escape");
+        Assert.True(Host.HasQuit);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 
     [Fact]
@@ -92,7 +100,10 @@ public class JobTests
             Run("dropdown BGMDropdown 1", "press Selected_BGM TestBGM_PlayandStop");
             Assert.True(Playing("DefaultBGM", "b,tone"));
             Assert.False(Playing("TitleBGM", "TitleBGM"));
-            Run("press Selected_BGM TestBGM_Stop");
+            Run("press Selected_BGM TestBGM_PlayandStop");
+            Assert.True(Playing("TitleBGM", "TitleBGM"));
+            Assert.Equal("BGMStopped", Get<Image>("BGMImage").sprite.name);
+            Run("press Selected_BGM TestBGM_PlayandStop", "press Selected_BGM TestBGM_Stop");
             Assert.True(Playing("TitleBGM", "TitleBGM"));
             Assert.False(Get<AudioSource>("DefaultBGM").isPlaying);
             Choose("GoVisibleMode_360");
@@ -229,6 +240,12 @@ public class JobTests
         Assert.Equal(4, Targets.Length);
         Assert.True(Playing("SoundAudio", "FoundSE"));
         Assert.Equal(new[] { "Found", "Void" }, Enumerable.Range(0, 2).Select(i => Get<Image>("Slot" + i).sprite.name));
+        // Moving straight from a target onto one that touches it leaves only the second dwelled on.
+        var (first, second) = (Targets[0], Targets[1]);
+        LookAt(first);
+        second.transform.position = first.transform.position + Camera.main.transform.rotation * Vector3.right;
+        LookAt(second);
+        Assert.False(first.GetComponent<TargetController>().DwellTarget);
     }
 
     [Fact]
