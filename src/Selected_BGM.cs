@@ -131,8 +131,8 @@ public class Selected_BGM : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles a preview of the selected clip. Starting the preview stops the title music and
-    /// stopping it resumes the title music if it is present.
+    /// Toggles a preview of the selected clip. Starting the preview stops the title music;
+    /// stopping it is TestBGM_Stop.
     /// </summary>
     public void TestBGM_PlayandStop()
     {
@@ -149,13 +149,7 @@ public class Selected_BGM : MonoBehaviour
         }
         else
         {
-            if(titlebgm_audiosource != null)
-            {
-                titlebgm_audiosource.Play();
-            }
-            audio_image.sprite = audio_sprite[1];
-            defaltbgm_audiosource.Stop();
-            testplaybgm_flag = false;
+            TestBGM_Stop();
         }
     }
 
