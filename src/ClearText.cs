@@ -30,13 +30,13 @@ public class ClearText : MonoBehaviour
         AnimationCurve anima1 = new AnimationCurve(new Keyframe(0,0f),new Keyframe(time*2/3,1.2f));
         AnimationCurve anima2 = new AnimationCurve(new Keyframe(0, 1.2f), new Keyframe(time * 1 / 3, 1f));
         float delta=0;
-        Vector3 ran;
+        Vector3 scale;
         do
         {
             delta += Time.deltaTime;
             // Only x and y follow the curve. The two-argument Vector3 sets z to 0.
-            ran = new Vector3(anima1.Evaluate(delta), anima1.Evaluate(delta));
-            transform.localScale = ran;
+            scale = new Vector3(anima1.Evaluate(delta), anima1.Evaluate(delta));
+            transform.localScale = scale;
             yield return null;
         } while (delta < time * 2 / 3);
         delta = 0;
@@ -44,8 +44,8 @@ public class ClearText : MonoBehaviour
         do
         {
             delta += Time.deltaTime;
-            ran = new Vector3(anima2.Evaluate(delta), anima2.Evaluate(delta));
-            transform.localScale = ran;
+            scale = new Vector3(anima2.Evaluate(delta), anima2.Evaluate(delta));
+            transform.localScale = scale;
             // This phase runs 2/3 second, but its curve ends at 1/3. Past the last key the curve
             // holds 1.
             yield return null;

@@ -15,7 +15,7 @@ public class Exe_Awake : MonoBehaviour
     const string MOUSE_ON = "0";
     const string MOUSE_OFF = "1";
 
-    string s;
+    string line;
 
     GameObject cautionCanvas;
     public Texture2D CursorImage;
@@ -139,13 +139,13 @@ public class Exe_Awake : MonoBehaviour
         if (!string.IsNullOrEmpty(args.Data))
         {
             UnityEngine.Debug.Log("args.Data: " + args.Data);
-            s = args.Data.Trim();
+            line = args.Data.Trim();
 
             // Lines containing "!" carry smoothing data. Every '!' at either end is stripped
             // before the value is stored.
             if (!args.Data.Contains("!"))
             {
-                switch (s)
+                switch (line)
                 {
                     case "0":
                         UnityEngine.Debug.Log("Yes!");

@@ -8,7 +8,7 @@ public class HiddenTargetSet : MonoBehaviour
 {
     Vector3[] hidePos;
     [SerializeField] GameObject targetObject;
-    int[] num = new int[10];
+    int[] chosenPos = new int[10];
 
     // Start is called before the first frame update
     void Start()
@@ -33,14 +33,14 @@ public class HiddenTargetSet : MonoBehaviour
             list.Add(i);
         }
 
-        // num.Length sets how many targets spawn and must not exceed hidePos.Length. Otherwise the
-        // list empties and list[tmp] throws.
-        for (int i = 0; i < num.Length; ++i)
+        // chosenPos.Length sets how many targets spawn and must not exceed hidePos.Length. Otherwise
+        // the list empties and list[index] throws.
+        for (int i = 0; i < chosenPos.Length; ++i)
         {
-            int tmp = Random.Range(0, list.Count);
-            num[i] = list[tmp];
-            Instantiate(targetObject, hidePos[num[i]], Quaternion.identity);
-            list.RemoveAt(tmp);
+            int index = Random.Range(0, list.Count);
+            chosenPos[i] = list[index];
+            Instantiate(targetObject, hidePos[chosenPos[i]], Quaternion.identity);
+            list.RemoveAt(index);
         }
     }
 

@@ -43,14 +43,13 @@ public class Pause : MonoBehaviour, IPointerClickHandler
     void Start()
     {
         // 視線図と軌跡の取得
-        GameObject GV = GameObject.FindGameObjectWithTag("HeatMap");
+        GameObject heatMapParent = GameObject.FindGameObjectWithTag("HeatMap");
         // The first child of the HeatMap-tagged object must be the heat map, and the second the
         // line.
-        HeatMap = GV.transform.GetChild(0).gameObject;
-        Line = GV.transform.GetChild(1).gameObject;
+        HeatMap = heatMapParent.transform.GetChild(0).gameObject;
+        Line = heatMapParent.transform.GetChild(1).gameObject;
 
-        // The local GV above is the tagged object. this.GV is the GazeView component.
-        this.GV = FindObjectOfType<GazeView>();
+        GV = FindObjectOfType<GazeView>();
     }
 
     // Update is called once per frame

@@ -45,14 +45,14 @@ public class Right_Range : MonoBehaviour
 
     public IEnumerator Sizechange_Coroutine(Light light ,float size, AudioClip SE)
     {
-        float a = light.spotAngle;
+        float startAngle = light.spotAngle;
 
         float time = 0.5f;
         float delta = 0;
 
         // The tween runs from the current angle to size over 0.5 s, and the loop runs one frame
         // past the end, so it ends on size.
-        AnimationCurve anima = new AnimationCurve(new Keyframe(0, a), new Keyframe(time, size));
+        AnimationCurve anima = new AnimationCurve(new Keyframe(0, startAngle), new Keyframe(time, size));
 
         audio.PlayOneShot(SE);
         while (delta <= time)

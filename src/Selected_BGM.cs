@@ -72,10 +72,10 @@ public class Selected_BGM : MonoBehaviour
         WaveFormat target_format = new WaveFormat(44100, 16, 1);
 
         Mp3FileReader mp3 = new Mp3FileReader(Application.dataPath + BGM_PATH + name + ".mp3");
-        using (var a = new WaveFormatConversionStream(target_format, mp3))
+        using (var pcm = new WaveFormatConversionStream(target_format, mp3))
         {
             // PCM形式への変換 
-            WaveFileWriter.CreateWaveFile(Application.dataPath + BGM_PATH + name + ".wav", a);
+            WaveFileWriter.CreateWaveFile(Application.dataPath + BGM_PATH + name + ".wav", pcm);
         }
         yield return null;
     }

@@ -14,7 +14,7 @@ public class VisibleTargetSet : MonoBehaviour
 {
     // 非表示のポイント
     Vector3[] hidePos;
-    int[] num;//被った数字があるかチェック
+    int[] chosenPos;//被った数字があるかチェック
     [SerializeField] public int Hide_Count;
 
 
@@ -25,7 +25,7 @@ public class VisibleTargetSet : MonoBehaviour
     {
         // Hide_Count must not exceed the 10 positions, or Random.Range gets an empty list on later
         // draws.
-        num = new int[Hide_Count];
+        chosenPos = new int[Hide_Count];
         PosSet();
         Set();
 
@@ -44,25 +44,25 @@ public class VisibleTargetSet : MonoBehaviour
 
     void Set()
     {
-        List<int> array = new List<int>();
+        List<int> list = new List<int>();
 
         for (int i = 0; i < hidePos.Length; i++)
         {
-            array.Add(i);
+            list.Add(i);
         }
         // Picking from a shrinking index list means no position is used twice.
         for (int i = 0; i < Hide_Count; i++)
         {
-            int count = Random.Range(0, array.Count);
-            num[i] = array[count];
+            int index = Random.Range(0, list.Count);
+            chosenPos[i] = list[index];
 
             // The integer overload of Random.Range gives a whole-number height from -3 to 2, since
             // the upper bound is exclusive.
-            hidePos[num[i]].y = UnityEngine.Random.Range(-3, 3);
-            int num2 = Random.Range(0, targetObjects.Length);
-            UnityEngine.Object.Instantiate(targetObjects[num2], hidePos[num[i]], Quaternion.identity);
+            hidePos[chosenPos[i]].y = Random.Range(-3, 3);
+            int prefabIndex = Random.Range(0, targetObjects.Length);
+            Instantiate(targetObjects[prefabIndex], hidePos[chosenPos[i]], Quaternion.identity);
 
-            array.RemoveAt(count);
+            list.RemoveAt(index);
         }
 
     }
