@@ -212,7 +212,6 @@ public class AudioSetting_Canvas : MonoBehaviour
             }
 
             VolumeImage_Change(slider.value);
-            return;
         }
 
         public void Slider_ValueChange()
@@ -289,8 +288,6 @@ public class AudioSetting_Canvas : MonoBehaviour
             }
 
             MixerValue_Change();
-
-            return;
         }
 
         /// <summary>
@@ -300,17 +297,13 @@ public class AudioSetting_Canvas : MonoBehaviour
         /// </summary>
         public void MixerValue_Change()
         {
-            float now_value = 0;
-
-            now_value = slider.value / 100;
+            float now_value = slider.value / 100;
 
             float value = Mathf.Sqrt(now_value) * 80 - 80;
 
             Debug.Log("set_value" + now_value);
 
             audiomixer.SetFloat(mixernames[my_number], value);
-
-            return;
         }
     }
 }

@@ -34,7 +34,7 @@ public class ClearButtonDwell : MonoBehaviour, IPointerEnterHandler, IPointerExi
         slider.value = delta;
         // Select is never set back to false, so leaving after the bar fills does not cancel the
         // choice.
-        if (delta >= 1.5) Select = true;
+        if (delta >= slider.maxValue) Select = true;
     }
 
     public void OnPointerEnter(PointerEventData eventData)

@@ -21,7 +21,6 @@ public class ElapsedTime : MonoBehaviour
         // Counts only until ClearManager sets First false. "f1" keeps one decimal, so 12.34 shows
         // as 12.3s.
         if(clear.First)time += Time.deltaTime;
-        float timer = time;
-        text.text = timer.ToString("f1") + "s";
+        text.text = time.ToString("f1") + "s";
     }
 }

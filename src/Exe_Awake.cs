@@ -61,7 +61,7 @@ public class Exe_Awake : MonoBehaviour
                 // and exit. Stdout comes back through OutputHandler.
                 cmdprocess.StartInfo.RedirectStandardInput = true;                  //スタンダード入力をリダイレクトする
 
-                cmdprocess.OutputDataReceived += new DataReceivedEventHandler(OutputHandler);
+                cmdprocess.OutputDataReceived += OutputHandler;
                 cmdprocess.Start();
                 cmdprocess.BeginOutputReadLine();
             }
@@ -147,11 +147,11 @@ public class Exe_Awake : MonoBehaviour
             {
                 switch (line)
                 {
-                    case "0":
+                    case MOUSE_ON:
                         UnityEngine.Debug.Log("Yes!");
                         break;
 
-                    case "1":
+                    case MOUSE_OFF:
                         UnityEngine.Debug.Log("No!");
                         break;
 
@@ -196,8 +196,7 @@ public class Exe_Awake : MonoBehaviour
     /// </summary>
     public void Answer_GazeMouse_SmoothingValue(string value)
     {
-        string debugcode = "TotalChange:" + value;
-        cmdprocess.StandardInput.WriteLine(debugcode);
+        cmdprocess.StandardInput.WriteLine("TotalChange:" + value);
     }
 
     void OnApplicationQuit()

@@ -40,8 +40,7 @@ public class GameManager : MonoBehaviour
         standardization_function = SaveGame.Load<float>("standardization_function", 1 / 1000f);
 
         cameraController = MainCamera.GetComponent<CameraController>();
-        var obj = MainCamera.transform.parent.gameObject;
-        parentController = obj.GetComponent<CameraController>();
+        parentController = MainCamera.transform.parent.GetComponent<CameraController>();
 
         // The crosshair starts at screen centre. Later frames measure the cursor offset from
         // wherever the crosshair is.

@@ -14,8 +14,7 @@ public class RecordManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Scene nowScene = SceneManager.GetActiveScene();
-        now_scene = nowScene.name;
+        now_scene = SceneManager.GetActiveScene().name;
         // Only NomalMode and DarknessMode keep a saved time. In any other scene, last_time stays
         // 0.
         switch (now_scene)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Drives one hidden target: while the crosshair rests on it, it pulses six times, then rises off
@@ -39,7 +38,6 @@ public class TargetController : MonoBehaviour
 
     void Start()
     {
-        GameObject main = GameObject.Find("parameter");
         cam = FindObjectOfType<Camera>();
         soundAudio = FindObjectOfType<SoundAudio>();
     }
