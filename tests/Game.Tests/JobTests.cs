@@ -11,7 +11,7 @@ using static Game;
 public class JobTests
 {
     [Fact]
-    public void J1_ModeChosenByDwellOrClick()
+    public void ModeChosenByDwellOrClick()
     {
         Start();
         Run("enter DarknessModeOption", "wait 1", "leave DarknessModeOption", "wait 0.5");
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_QuitTellsTheHelper()
+    public void QuitTellsTheHelper()
     {
         Start();
         var exe = Get<Exe_Awake>("Exe_Awake");
@@ -58,7 +58,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_GazeMouseHelper()
+    public void GazeMouseHelper()
     {
         Start();
         var exe = Get<Exe_Awake>("Exe_Awake");
@@ -79,7 +79,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_BgmFilesListedPreviewedAndPlayed()
+    public void BgmFilesListedPreviewedAndPlayed()
     {
         Directory.CreateDirectory(Bgm);
         File.Copy("tone.mp3", Path.Combine(Bgm, "b,tone.mp3"), true);
@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_VolumeSettingsAreAppliedAndKept()
+    public void VolumeSettingsAreAppliedAndKept()
     {
         Start();
         Run("slider MasterSlider 25");
@@ -140,7 +140,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_ButtonSounds()
+    public void ButtonSounds()
     {
         Start();
         var sound = Get<ButtonSound>("ButtonSound");
@@ -152,7 +152,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_TargetsAtDistinctSpots()
+    public void TargetsAtDistinctSpots()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -168,7 +168,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_LookingAround()
+    public void LookingAround()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -190,7 +190,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_SensitivityClampedAndKept()
+    public void SensitivityClampedAndKept()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_CursorToggle()
+    public void CursorToggle()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_FindingATarget()
+    public void FindingATarget()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -249,7 +249,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_to_J14_ClearRecordAndGazeView()
+    public void ClearRecordAndGazeView()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -291,7 +291,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_J2_AfterTheClear()
+    public void RestartTitleOrQuitAfterTheClear()
     {
         Start();
         Choose("GoVisibleMode_360");
@@ -312,7 +312,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_EscapeReturnsToTitle()
+    public void EscapeReturnsToTitle()
     {
         Start();
         Choose("GoDarknessMode");
@@ -321,7 +321,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_DarknessSensor()
+    public void DarknessSensor()
     {
         Start();
         Choose("GoDarknessMode");
@@ -361,7 +361,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_Flashlight()
+    public void Flashlight()
     {
         Start();
         Choose("GoDarknessMode");
@@ -377,7 +377,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_SceneryAndPointerHelpers()
+    public void SceneryAndPointerHelpers()
     {
         Start();
         var planet = GameObject.Find("Planet").transform;
