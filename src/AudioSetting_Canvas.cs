@@ -191,13 +191,13 @@ public class AudioSetting_Canvas : MonoBehaviour
         float slider_value { get; set; }
 
 
-        public AudioSetting(GameObject object_, int number)
+        public AudioSetting(GameObject panel, int number)
         {
             // Panel layout is assumed: the first Slider under the panel, and the second
             // TextMeshProUGUI and Image found under it.
-            slider = object_.GetComponentInChildren<Slider>();
-            text_tmp = object_.GetComponentsInChildren<TextMeshProUGUI>()[1];
-            volume_image = object_.GetComponentsInChildren<Image>()[1];
+            slider = panel.GetComponentInChildren<Slider>();
+            text_tmp = panel.GetComponentsInChildren<TextMeshProUGUI>()[1];
+            volume_image = panel.GetComponentsInChildren<Image>()[1];
             my_number = number;
 
             if (SaveGame.Load<List<float>>(SV) == null)
